@@ -15,8 +15,10 @@ namespace UnityEngine
     {
         public string name;
 
-        public static T FindObjectOfType<T>() =>
-            SceneManager.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).FirstOrDefault();
+        public static T FindObjectOfType<T>() => FindObjectsOfType<T>().FirstOrDefault();
+
+        public static T[] FindObjectsOfType<T>() =>
+            SceneManager.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
     }
 
     public sealed class GameObject : Object
