@@ -236,6 +236,9 @@ public class GameController : MonoBehaviour {
 		}
 		Map.SetActive (false);
 	}
+	void EndLevel(){
+		Levels [LevelNo].SendMessage ("EndLevel", SendMessageOptions.DontRequireReceiver);
+	}
 	public void Fail(){
 		failtri = false;
 		Progressbarpanel.SetActive (false);
@@ -301,12 +304,12 @@ public class GameController : MonoBehaviour {
         SceneManager.LoadScene(1);
     }
 	public void DrivingControls(){
-		if (Controlexaswitchbtn.GetComponent<Image> ().sprite.name == Controlexaswitchimg [0].name) {
+		if (Controlexaswitchbtn.GetComponent<Image> ().overrideSprite.name == Controlexaswitchimg [0].name) {
 			Controlexaswitchbtn.GetComponent<Image> ().overrideSprite = Controlexaswitchimg [1];
 			Previouscontrols.SetActive (true);
 			Controlexaswitch.SetActive (false);
 		}
-		else if (Controlexaswitchbtn.GetComponent<Image> ().sprite.name == Controlexaswitchimg [1].name) {
+		else if (Controlexaswitchbtn.GetComponent<Image> ().overrideSprite.name == Controlexaswitchimg [1].name) {
 			if (Controls [0].activeInHierarchy) {
 				Previouscontrols = Controls [0];
 			}
