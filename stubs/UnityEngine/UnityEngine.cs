@@ -203,7 +203,7 @@ namespace UnityEngine
 
         public static void Play(float seconds)
         {
-            for (float t = 0; t < seconds; t += Step) Frame();
+            for (int n = (int)MathF.Round(seconds / Step); n > 0; n--) Frame();
         }
 
         public static void Frame()
