@@ -143,8 +143,6 @@ namespace UnityEngine
             float d = Distance(current, target);
             return d <= maxDistanceDelta ? target : new Vector3 { v = current.v + (target.v - current.v) * (maxDistanceDelta / d) };
         }
-
-        public override string ToString() => v.ToString();
     }
 
     public struct Quaternion
