@@ -54,7 +54,7 @@ public class GameController : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-		if (comptri) {
+		if (comptri && !IsInvoking ("Complete")) {
 			Panels [0].SetActive (false);
 			AdsTest._ShowAdmobIntertitial ();
 
@@ -68,10 +68,11 @@ public class GameController : MonoBehaviour {
 				TimeTxt.text = "Time Left\n" + (int)timecounter;
 				if (timecounter < 1) {
 					failtri = true;
+					timestart = false;
 				}
 			}
 		}
-		if (failtri) {
+		if (failtri && !IsInvoking ("Fail")) {
 			
 			AdsTest._ShowAdmobIntertitial ();
 			Invoke ("Fail", 2);

@@ -47,7 +47,8 @@ public class LevelManager117 : MonoBehaviour {
 				GameController._instance.Controls[0].SetActive(true);
 				Loading.gameObject.SetActive (false);
 
-			} else if (!Truckreached) {
+			}
+			if (!Truckreached) {
 				Loading.fillAmount = 0;
 			}
 		} else if (exereached) {
@@ -58,7 +59,7 @@ public class LevelManager117 : MonoBehaviour {
 			if (Loading.fillAmount >= 0.9) {
 				
 				GameController.comptri = true;
-				Truckreached = false;
+				exereached = false;
 				GameController._instance.Controls [3].SetActive (false);
 				Reachpos [0].SetActive (false);
 

@@ -73,6 +73,7 @@ public class LevelManager4 : MonoBehaviour {
             {
                 Loading.gameObject.SetActive(false);
                 GameController.comptri = true;
+                Exareached = false;
             }
             else
             {

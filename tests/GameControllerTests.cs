@@ -64,6 +64,8 @@ public class GameControllerTests
         Assert.False(On("Fail panel"));
         Program.Run("wait 2");
         Assert.True(On("Fail panel"));
+        Assert.Equal(ads + 1, AdsTest.Requests);
+        Assert.False(GameController.failtri);
         Assert.False(On("Truck controls") || On("Map") || On("HUD"));
         Assert.Equal(0, Time.timeScale);
     }
@@ -81,6 +83,7 @@ public class GameControllerTests
         Assert.False(On("Complete panel"));
         Program.Run("wait 2.1");
         Assert.True(On("Complete panel"));
+        Assert.Equal(ads + 1, AdsTest.Requests);
         int reward = int.Parse(gc.Cashtext[0].text);
         Assert.InRange(reward, 300, 897);
         Assert.Equal(1000 + reward, PlayerPrefs.GetInt("coins"));

@@ -182,6 +182,9 @@ public class LevelManagerTests
         m.Exareached = true;
         Program.Run("wait 4.5");
         Assert.True(GameController.comptri);
+        Program.Run("wait 2.1");
+        Assert.True(On("Complete panel"));
+        Assert.False(GameController.comptri);
     }
 
     [Fact]
@@ -281,6 +284,11 @@ public class LevelManagerTests
         Near(new Vector3(3, 0, 3), m.LevelTrucks[1].transform);
         m.exereached = true;
         Program.Run("wait 0.1");
+        Assert.False(GameController.comptri);
+        Program.Run("wait 4.5");
         Assert.True(GameController.comptri);
+        Program.Run("wait 2.1");
+        Assert.True(On("Complete panel"));
+        Assert.False(GameController.comptri);
     }
 }

@@ -112,6 +112,7 @@ namespace UnityEngine
     {
         internal bool started;
         public void Invoke(string methodName, float time) => EngineLoop.invokes.Add((this, methodName, Time.now + time));
+        public bool IsInvoking(string methodName) => EngineLoop.invokes.Any(i => i.b == this && i.method == methodName);
         public static void print(object message) => Debug.Log(message);
     }
 
