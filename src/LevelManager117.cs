@@ -81,7 +81,6 @@ public class LevelManager117 : MonoBehaviour {
 		Invoke ("mapinv", 3);
 	}
 	void mapinv(){
-		GameObject go = GameObject.Find ("Reach position truck");
-		go.GetComponent<bl_MiniMapItem>().enabled=true;
+		GameObject.Find ("Reach position truck").GetComponent<bl_MiniMapItem>().enabled=true;
 	}
 }

@@ -73,7 +73,6 @@ public class LevelManager3 : MonoBehaviour {
     }
     void mapinv()
     {
-        GameObject par = GameObject.Find("Reach position truck");
-        par.GetComponent<bl_MiniMapItem>().enabled = true;
+        GameObject.Find("Reach position truck").GetComponent<bl_MiniMapItem>().enabled = true;
     }
 }

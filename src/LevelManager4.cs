@@ -121,8 +121,7 @@ public class LevelManager4 : MonoBehaviour {
     void conesload()
     {
         Cones.SetActive(true);
-        GameObject game =  Cones.transform.GetChild(Cones.transform.childCount - 1).gameObject;
-        game.GetComponent<bl_MiniMapItem>().enabled = true;
+        Cones.transform.GetChild(Cones.transform.childCount - 1).gameObject.GetComponent<bl_MiniMapItem>().enabled = true;
 
     }
     void EndLevel()

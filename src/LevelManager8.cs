@@ -70,7 +70,6 @@ public class LevelManager8 : MonoBehaviour {
     void mapinv()
     {
         GameController._instance.Presentvahicle = GameObject.FindGameObjectWithTag("Player");
-        GameObject par = Reachpos[0];
-        par.GetComponent<bl_MiniMapItem>().enabled = true;
+        Reachpos[0].GetComponent<bl_MiniMapItem>().enabled = true;
     }
 }
