@@ -95,9 +95,9 @@ public class LevelManager4 : MonoBehaviour {
         { 
         skipbool = true;
         GameController._instance.Skipbtn.SetActive(false);
-        GameObject par = GameObject.FindGameObjectWithTag("Startcamera");
-        if (par!=null)
-            par.SetActive(false);
+        GameObject StartCamera = GameObject.FindGameObjectWithTag("Startcamera");
+        if (StartCamera!=null)
+            StartCamera.SetActive(false);
        
         LevelTrucks[0].SetActive(true);
         GameController._instance.Presentvahicle = LevelTrucks[0];
