@@ -165,7 +165,7 @@ public class GameController : MonoBehaviour {
 		
 	}
 	public void Help(){
-		Helptxt.text = Objectivelevels[LevelNo].ToString ();
+		Helptxt.text = Objectivelevels[LevelNo];
 		Panels [5].SetActive (true);
         for (int i = 0; i <= Controls.Length - 1; i++)
         {

@@ -123,8 +123,7 @@ public class LevelManager1 : MonoBehaviour {
 			GameController._instance.Presentvahicle = LevelTrucks [1];
 		gameObject.transform.GetChild (1).gameObject.SetActive (true);
 
-		GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels [GameController._instance.LevelNo].ToString()
-			;
+		GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels [GameController._instance.LevelNo];
 		GameController._instance.Panels [4].SetActive (true);
 		Time.timeScale = 0;
 		LevelsSnow.transform.GetChild (0).gameObject.SetActive (true);

@@ -14,8 +14,7 @@ public class LevelManager117 : MonoBehaviour {
 		_inst = this;
 		GameController._instance.Controls[3].SetActive(true);
 		GameController._instance.RCCCamera.SetActive(true);
-		GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels [GameController._instance.LevelNo].ToString()
-			;
+		GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels [GameController._instance.LevelNo];
 		GameController._instance.Panels [4].SetActive (true);
 		GameController._instance.Presentvahicle = LevelTrucks [0];
 		LevelTrucks [1].transform.GetChild (LevelTrucks [0].transform.childCount - 1).gameObject.SetActive (false);

@@ -6,8 +6,7 @@ public class LevelManager2 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		_inst = this;
-		GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo]
-			.ToString();
+		GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo];
 		GameController._instance.Panels [4].SetActive (true);
 		GameController._instance.Presentvahicle = GameObject.FindGameObjectWithTag ("Exavator");
 		GameController._instance.Progressbarpanel.SetActive (true);

@@ -103,7 +103,7 @@ public class LevelManager4 : MonoBehaviour {
         GameController._instance.Presentvahicle = LevelTrucks[0];
 
         gameObject.transform.GetChild(1).gameObject.SetActive(true);
-        GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo].ToString();
+        GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo];
         GameController._instance.Panels[4].SetActive(true);
         Time.timeScale = 0f;
         }

@@ -14,7 +14,7 @@ public class LevelManager6 : MonoBehaviour {
         _inst = this;
         GameController._instance.Controls[3].SetActive(false);
         GameController._instance.RCCCamera.SetActive(true);
-        GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo].ToString();
+        GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo];
         GameController._instance.Panels[4].SetActive(true);
         GameController._instance.Presentvahicle = LevelTrucks[0];
     }

@@ -21,7 +21,7 @@ public class LevelManager7 : MonoBehaviour
         GameController._instance.Skipbtn.SetActive(false);
         StartCameras.SetActive(false);
         Storm.SetActive(false);
-        GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo].ToString();
+        GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo];
         GameController._instance.Panels[4].SetActive(true);
         Part1.SetActive(true);
         Cones.SetActive(true);
@@ -56,7 +56,7 @@ public class LevelManager7 : MonoBehaviour
             GameController._instance.Skipbtn.SetActive(false);
             StartCameras.SetActive(false);
             Storm.SetActive(false);
-            GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo].ToString();
+            GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo];
             GameController._instance.Panels[4].SetActive(true);
             Part1.SetActive(true);
             Cones.SetActive(true);

@@ -13,7 +13,7 @@ public class LevelManager9 : MonoBehaviour {
         Truckreached = false;
         Truckreached = false;
         _inst = this;
-        GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo].ToString();
+        GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo];
         GameController._instance.Panels[4].SetActive(true);
     }
 
