@@ -11,7 +11,6 @@ public class LevelManager9 : MonoBehaviour {
 	void Start ()
     {
         Truckreached = false;
-        Truckreached = false;
         _inst = this;
         GameController._instance.Objectivetxt.text = GameController._instance.Objectivelevels[GameController._instance.LevelNo];
         GameController._instance.Panels[4].SetActive(true);
